@@ -1,0 +1,77 @@
+namespace DranoLix.Administration.CSR
+{
+        using System;
+        using System.ComponentModel;
+        using System.Data;
+        using System.Web;
+        using System.Web.UI.WebControls;
+        using System.Web.UI.HtmlControls;
+        using Microsoft.CommerceServer.Runtime;
+
+        using DranoLix.Classes.Session;
+
+	/// <summary>
+	///		Summary description for CustomerSearch.
+	/// </summary>
+	public class CustomerSearch : ProfiledPage
+	{
+		protected System.Web.UI.WebControls.TextBox firstName;
+		protected System.Web.UI.WebControls.TextBox lastName;
+		protected System.Web.UI.WebControls.TextBox emailAddress;
+		protected System.Web.UI.WebControls.TextBox phoneNumber;
+		protected System.Web.UI.WebControls.TextBox zipCode;
+		protected System.Web.UI.WebControls.Repeater Repeater1;
+		protected System.Web.UI.WebControls.Button Search;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			if (IsPostBack == true)
+			{
+				CommerceContext commerceContext = CommerceContext.Current;
+
+				ADODB.Connection conn;
+				
+				conn = commerceContext.ProfileSystem.CommerceOleDbProvider;
+				
+				string SQLString = "SELECT GeneralInfo.first_name, GeneralInfo.last_name, GeneralInfo.logon_name, GeneralInfo.tel_number FROM " +
+				"UserObject WHERE GeneralInfo.first_name LIKE '" + firstName.Text.Replace("'", "''") + "%'";
+				
+				ADODB.Command cmd = new ADODB.Command();
+				cmd.ActiveConnection = conn;
+				cmd.CommandText = SQLString;
+				
+				object commandParameter = System.Type.Missing;
+				ADODB.Recordset catalog = cmd.Execute(out commandParameter, ref commandParameter, 0);
+
+				//2. Create Adapter to fill DataTable from Recordset
+				System.Data.OleDb.OleDbDataAdapter adapter = new System.Data.OleDb.OleDbDataAdapter();
+				DataTable table = new DataTable();
+				adapter.Fill(table, catalog);
+
+				//3. Bind the table to the repeater
+				Repeater1.DataSource = table;
+				Repeater1.DataBind(); 
+			}
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,43 @@
+namespace DranoLix.Buy
+{
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+	/// <summary>
+	///		Summary description for Confirmation.
+	/// </summary>
+	public class Confirmation : System.Web.UI.Page
+	{
+		protected System.Web.UI.WebControls.Label OrderNumber;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// Grab the order number from the query string.
+			string ordernumber = Request.QueryString["orderNumber"];
+			OrderNumber.Text = Server.HtmlEncode(ordernumber);
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
