@@ -44,9 +44,11 @@ namespace DranoLix.Administration.CSR
 				ADODB.Recordset catalog = cmd.Execute(out commandParameter, ref commandParameter, 0);
 
 				//2. Create Adapter to fill DataTable from Recordset
+#pragma warning disable 0436
 				System.Data.OleDb.OleDbDataAdapter adapter = new System.Data.OleDb.OleDbDataAdapter();
 				DataTable table = new DataTable();
 				adapter.Fill(table, catalog);
+#pragma warning restore 0436
 
 				//3. Bind the table to the repeater
 				Repeater1.DataSource = table;
