@@ -17,7 +17,7 @@ namespace ADODB
 		public string CommandText;
 
 		/// <summary>
-		/// Runs the SQL, quoting the profile properties (Group.property) outside string literals.
+		/// Runs the SQL with the values of its ? parameters, quoting the profile properties (Group.property) outside string literals.
 		/// </summary>
 		public Recordset Execute(out object RecordsAffected, ref object Parameters, int Options)
 		{
@@ -25,7 +25,12 @@ namespace ADODB
 			string sql = Regex.Replace(CommandText, @"'(?:[^']|'')*'|[A-Za-z_]\w*\.[A-Za-z_]\w*",
 				match => match.Value[0] == '\'' ? match.Value : "\"" + match.Value + "\"");
 			using (SqliteConnection connection = new SqliteConnection(ActiveConnection.ConnectionString))
-				RecordsAffected = new SqliteDataAdapter(sql, connection).Fill(recordset.Table);
+			{
+				SqliteDataAdapter adapter = new SqliteDataAdapter(sql, connection);
+				foreach (object value in Parameters as object[] ?? new object[0])
+					adapter.SelectCommand.Parameters.Add(new SqliteParameter { Value = value });
+				RecordsAffected = adapter.Fill(recordset.Table);
+			}
 			return recordset;
 		}
 	}

@@ -157,6 +157,8 @@ namespace DranoLix.Admin
 				Microsoft.CommerceServer.Interop.Configuration.GlobalConfig globalConfig = 
 					new Microsoft.CommerceServer.Interop.Configuration.GlobalConfigClass();
 
+				Microsoft.CommerceServer.Runtime.CommerceContext.Current.RegisterDisposable(globalConfig);
+
 				globalConfig.Initialize(null);
 
 				// Get the resource file.
@@ -167,8 +169,6 @@ namespace DranoLix.Admin
 				myRecordset.Fields["s_AuthManager_EncryptionKey"].Value = NewKey;
 				globalConfig.SaveConfig();
 
-				Microsoft.CommerceServer.Runtime.CommerceContext.Current.RegisterDisposable(globalConfig);
-
 				// Inform user of success and prompt user to restart IIS.
 				rollText.Text = "The encryption key has been sucessfully rolled. Restart IIS for changes to take effect.";
 				rollKey.Enabled = false;
@@ -176,9 +176,9 @@ namespace DranoLix.Admin
 				// Rebind the datagrid to reflect the change in the keys.
 				DataGrid1.DataBind();
 			}
-			catch
+			catch (Exception ex)
 			{
-				rollText.Text = "IIS must be restarted.";
+				rollText.Text = "The encryption key was not rolled: " + ex.Message;
 				rollText.Font.Bold = true;
 				rollKey.Enabled = false;
 			}

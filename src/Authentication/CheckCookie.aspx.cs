@@ -38,10 +38,10 @@ using Microsoft.CommerceServer.Runtime;
 
 				case "session" :
 					if (current.AuthenticationInfo.SupportsSessionCookies)
-						// Session cookies work, so return to calling page. This is left 
+						// Session cookies work, so return to calling page, else to the default page. This is left 
 						// intentionally vague, because the calling page could vary on each
 						// site.
-						Response.Redirect(Request.Cookies["MSCSFirstRequest"].Value);
+						Response.Redirect(Request.Cookies["MSCSFirstRequest"] != null ? Request.Cookies["MSCSFirstRequest"].Value : current.QueryStringBuilder.BuildUrl("default.aspx", false));
 					else
 						// No session cookies, so go to noCookie page
 						Response.Redirect(current.QueryStringBuilder.BuildUrl("AuthFiles/noCookie.aspx", false));

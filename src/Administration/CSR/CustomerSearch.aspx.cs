@@ -35,12 +35,24 @@ namespace DranoLix.Administration.CSR
 				
 				string SQLString = "SELECT GeneralInfo.first_name, GeneralInfo.last_name, GeneralInfo.logon_name, GeneralInfo.tel_number FROM " +
 				"UserObject WHERE GeneralInfo.first_name LIKE '" + firstName.Text.Replace("'", "''") + "%'";
+
+				// Narrow the search by each other field that is filled in; a postal code matches any address in the address book.
+				string[] conditions = { "GeneralInfo.last_name LIKE ?", "GeneralInfo.email_address LIKE ?", "GeneralInfo.tel_number LIKE ?",
+					"EXISTS (SELECT * FROM Address WHERE GeneralInfo.postal_code LIKE ? AND ';' || GeneralInfo.address_list || ';' LIKE '%;' || GeneralInfo.address_id || ';%')" };
+				TextBox[] fields = { lastName, emailAddress, phoneNumber, zipCode };
+				System.Collections.ArrayList values = new System.Collections.ArrayList();
+				for (int i = 0; i < fields.Length; i++)
+					if (fields[i].Text.Length > 0)
+					{
+						SQLString += " AND " + conditions[i];
+						values.Add(fields[i].Text + "%");
+					}
 				
 				ADODB.Command cmd = new ADODB.Command();
 				cmd.ActiveConnection = conn;
 				cmd.CommandText = SQLString;
 				
-				object commandParameter = System.Type.Missing;
+				object commandParameter = values.ToArray();
 				ADODB.Recordset catalog = cmd.Execute(out commandParameter, ref commandParameter, 0);
 
 				//2. Create Adapter to fill DataTable from Recordset
