@@ -41,8 +41,8 @@ using Microsoft.CommerceServer.Runtime;
 		protected void SignInUser()
 		{
 			// Remember the requested page so the user can return to it after signing in
-			HttpCookie ack = new HttpCookie("MSCSFirstRequest", Request.CurrentExecutionFilePath);
-			Response.Cookies.Add(ack);
+			HttpCookie firstRequest = new HttpCookie("MSCSFirstRequest", Request.CurrentExecutionFilePath);
+			Response.Cookies.Add(firstRequest);
 
 			Response.Redirect(current.QueryStringBuilder.BuildUrl("Authentication/SignIn.aspx", true));
 		}
