@@ -53,16 +53,16 @@ namespace DranoLix.Administration.CSR
 				cmd.CommandText = SQLString;
 				
 				object commandParameter = values.ToArray();
-				ADODB.Recordset catalog = cmd.Execute(out commandParameter, ref commandParameter, 0);
+				ADODB.Recordset customers = cmd.Execute(out commandParameter, ref commandParameter, 0);
 
-				//2. Create Adapter to fill DataTable from Recordset
+				// Create Adapter to fill DataTable from Recordset
 #pragma warning disable 0436
 				System.Data.OleDb.OleDbDataAdapter adapter = new System.Data.OleDb.OleDbDataAdapter();
 				DataTable table = new DataTable();
-				adapter.Fill(table, catalog);
+				adapter.Fill(table, customers);
 #pragma warning restore 0436
 
-				//3. Bind the table to the repeater
+				// Bind the table to the repeater
 				Repeater1.DataSource = table;
 				Repeater1.DataBind(); 
 			}
