@@ -131,11 +131,10 @@ namespace DranoLix.Admin
 		private void rollKey_Click(object sender, System.EventArgs e)
 		{
 
-			// Get the current encryption key. Explicitly cast the key 
-			// value to type string, then get the value of the string.
+			// Get the current encryption key as a string.
 			string OldKey = 
-				((System.Object) current.Resources["Site CS Authentication"]
-				["s_AuthManager_EncryptionKey"]).ToString();
+				current.Resources["Site CS Authentication"]
+				["s_AuthManager_EncryptionKey"].ToString();
 
 			// Retrieve a new machine generated key that will be used going forward.
 			string NewKey = current.AuthenticationInfo.GenerateEncryptionKey();
